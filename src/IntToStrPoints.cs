@@ -1,7 +1,5 @@
-using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.UI;
-using TMPro;
 
 public class IntToStrPoints : MonoBehaviour
 {

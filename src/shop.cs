@@ -1,7 +1,4 @@
 using UnityEngine;
-using System.Runtime.CompilerServices;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 public class Shop : MonoBehaviour
 {

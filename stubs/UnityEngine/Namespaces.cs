@@ -18,5 +18,3 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName) => next = sceneName;
     }
 }
-
-namespace TMPro { class Unused { } } // src/ names the namespace and uses nothing in it
