@@ -64,7 +64,7 @@ public class PlayerMovement : MonoBehaviour
 
             if(currentweapon == 2)
             {
-                weapon.Weapon1();
+                weapon.RapidFire();
             }
         }
 

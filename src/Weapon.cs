@@ -33,7 +33,7 @@ public class Weapon : MonoBehaviour
 
     }
 
-    public void Weapon1()
+    public void RapidFire()
     {
         bullet.damage = 25f;
         if (timer < 0)
