@@ -5,16 +5,16 @@ public class RotatePlayer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 worldPosition = Input.mousePosition;
+        Vector3 mousePosition = Input.mousePosition;
         // Only x and y are used afterwards, so this depth does not change the angle.
-        worldPosition.z = 5.23f;
+        mousePosition.z = 5.23f;
         Vector3 objPosition = Camera.main.WorldToScreenPoint(transform.position);
-        worldPosition.x-=objPosition.x;
-        worldPosition.y-=objPosition.y;
+        mousePosition.x-=objPosition.x;
+        mousePosition.y-=objPosition.y;
         
         // Angle from the player's screen position to the cursor; 0 degrees means the cursor is to
         // the right.
-        float angle = Mathf.Atan2(worldPosition.y,worldPosition.x) * Mathf.Rad2Deg;
+        float angle = Mathf.Atan2(mousePosition.y,mousePosition.x) * Mathf.Rad2Deg;
         transform.rotation = Quaternion.Euler(new Vector3(0,0,angle));
     }
 }
